@@ -1,0 +1,49 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Spawns crickets every two seconds for the round.
+/// </summary>
+public class Scene09 : MonoBehaviour
+{
+    public GameObject btn;
+    private float InitialTime = 2, IntervalTime = 2;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Clears the round-over flag before spawning starts.
+        PlayerPrefs.SetInt("SpeedControl", 0);
+        ContinueCopyButton();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (PlayerPrefs.GetInt("SpeedControl") == 1)
+        {
+            GameObject.Find("Canvas/GameObject-CopyControl").SetActive(false);
+        }
+    }
+
+    void ContinueCopyButton()
+    {
+        // Every one of the 1000 spawns is queued now with a growing delay: 2 s, 4 s, 6 s and so
+        // on.
+        for (int i = 0; i < 1000; i++)
+        {            
+            StartCoroutine(CopyNewButton(InitialTime));
+            InitialTime += IntervalTime;
+        }
+    }
+    IEnumerator CopyNewButton(float flo)
+    {
+        yield return new WaitForSeconds(flo);
+        // Enabling the clone's mover leaves the template btn still.
+        GameObject NewObject = Instantiate(btn, new Vector2(590, 1010), Quaternion.identity);
+        NewObject.transform.SetParent(btn.transform.parent);
+        NewObject.GetComponent<MoveCricket>().enabled = true;
+    }
+
+}
