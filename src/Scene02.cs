@@ -106,7 +106,7 @@ public class Scene02 : MonoBehaviour
     */
     private void ButtonUnlocked(string str)
     {
-        GameObject.Find("Canvas/ButtonMain/" + str).SetActive(true);
+        GameObject.Find("Canvas/ButtonMain").transform.Find(str).gameObject.SetActive(true);
     }
 
 }
