@@ -86,9 +86,9 @@ public class TempMove : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
             transform.position = Vector2.MoveTowards(transform.position, GameObject.Find("Canvas/Image" + (numEnd1).ToString()).transform.position, 0 * Time.deltaTime);
         }
 
-        // Reaching end1 ends the round. Sibling index 9999 puts the result panel last, so it is
+        // Reaching end2 ends the round. Sibling index 9999 puts the result panel last, so it is
         // drawn on top.
-        if (transform.position == GameObject.Find("Canvas/Image" + (numEnd1).ToString()).transform.position)
+        if (transform.position == GameObject.Find("Canvas/Image" + (numEnd2).ToString()).transform.position)
         {
             Stop();
 
