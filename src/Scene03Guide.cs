@@ -40,6 +40,6 @@ public class Scene03Guide : MonoBehaviour
     IEnumerator ButtonDisplay(float flo)
     {
         yield return new WaitForSeconds(flo);
-        GameObject.Find("Canvas/PanelGuide/ImageBG/Button").SetActive(true);
+        GameObject.Find("Canvas/PanelGuide/ImageBG").transform.Find("Button").gameObject.SetActive(true);
     }
 }
