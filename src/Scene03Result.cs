@@ -29,7 +29,7 @@ public class Scene03Result : MonoBehaviour
         // frame.
         if (PlayerPrefs.GetInt("SpeedControl") == 1 && numJudge == 0)
         {
-            GameObject.Find("Canvas/PanelResult/ImageBG").SetActive(true);//获得成绩面板
+            GameObject.Find("Canvas/PanelResult").transform.Find("ImageBG").gameObject.SetActive(true);//获得成绩面板
             // Moves the panel late in the sibling order so it draws over the insects.
             GameObject.Find("Canvas/PanelResult").transform.SetSiblingIndex(90);//成绩面板前置
             string str = GameObject.Find("Canvas/TextCount").GetComponent<Text>().text;//查看本局游戏成绩

@@ -24,7 +24,7 @@ public class Scene04Result : MonoBehaviour
         // Runs once per round; numJudge blocks the ranking from shifting again next frame.
         if (PlayerPrefs.GetInt("SpeedControl") == 1 && numJudge == 0)
         {
-            GameObject.Find("Canvas/PanelResult/ImageBG").SetActive(true);//获得成绩面板
+            GameObject.Find("Canvas/PanelResult").transform.Find("ImageBG").gameObject.SetActive(true);//获得成绩面板
             GameObject.Find("Canvas/PanelResult").transform.SetSiblingIndex(90);//成绩面板前置
             string str = GameObject.Find("Canvas/TextCount").GetComponent<Text>().text;//查看本局游戏成绩
             GameObject.Find("Canvas/PanelResult/ImageBG/Text").GetComponent<Text>().text = str;//玩家获得成绩

@@ -28,7 +28,7 @@ public class Scene05Result : MonoBehaviour
         // 1 means the round is over.
         if (PlayerPrefs.GetInt("SpeedControl")==1&&numJudge==0)
         {
-            GameObject.Find("Canvas/PanelResult/ImageBG").SetActive(true);
+            GameObject.Find("Canvas/PanelResult").transform.Find("ImageBG").gameObject.SetActive(true);
             // A large sibling index moves the panel to the end of the canvas, so it draws over any
             // insects spawned during the round.
             GameObject.Find("Canvas/PanelResult").transform.SetSiblingIndex(90);

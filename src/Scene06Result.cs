@@ -26,7 +26,7 @@ public class Scene06Result : MonoBehaviour
         // Reads the shared round-over flag that the spawner scene resets in its Start.
         if (PlayerPrefs.GetInt("SpeedControl")==1&&numJudge==0)
         {
-            GameObject.Find("Canvas/PanelResult/ImageBG").SetActive(true);
+            GameObject.Find("Canvas/PanelResult").transform.Find("ImageBG").gameObject.SetActive(true);
             // Index 90 pushes the panel to the end of its parent so it draws on top of the spawned
             // insects.
             GameObject.Find("Canvas/PanelResult").transform.SetSiblingIndex(90);

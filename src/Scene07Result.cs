@@ -25,7 +25,7 @@ public class Scene07Result : MonoBehaviour
         // Round-over signal shared with the ant spawner through PlayerPrefs.
         if (PlayerPrefs.GetInt("SpeedControl")==1&&numJudge==0)
         {
-            GameObject.Find("Canvas/PanelResult/ImageBG").SetActive(true);
+            GameObject.Find("Canvas/PanelResult").transform.Find("ImageBG").gameObject.SetActive(true);
             // Moves the panel last among its siblings so it covers the insects.
             GameObject.Find("Canvas/PanelResult").transform.SetSiblingIndex(90);
             string TextResult = GameObject.Find("Canvas/TextCount").GetComponent<Text>().text;

@@ -26,7 +26,7 @@ public class Scene08Result : MonoBehaviour
         // Both this check and the spawner scene read the same PlayerPrefs flag.
         if (PlayerPrefs.GetInt("SpeedControl")==1&&numJudge==0)
         {
-            GameObject.Find("Canvas/PanelResult/ImageBG").SetActive(true);
+            GameObject.Find("Canvas/PanelResult").transform.Find("ImageBG").gameObject.SetActive(true);
             // Sibling index 90 places the panel after the insect clones so it is drawn on top.
             GameObject.Find("Canvas/PanelResult").transform.SetSiblingIndex(90);
             string TextResult = GameObject.Find("Canvas/TextCount").GetComponent<Text>().text;

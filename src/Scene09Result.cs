@@ -25,7 +25,7 @@ public class Scene09Result : MonoBehaviour
         // SpeedControl equal to 1 is the shared signal that the round is over.
         if (PlayerPrefs.GetInt("SpeedControl")==1&&numJudge==0)
         {
-            GameObject.Find("Canvas/PanelResult/ImageBG").SetActive(true);
+            GameObject.Find("Canvas/PanelResult").transform.Find("ImageBG").gameObject.SetActive(true);
             // Brings the panel to the end of the sibling order so it draws above the insects.
             GameObject.Find("Canvas/PanelResult").transform.SetSiblingIndex(90);
             string TextResult = GameObject.Find("Canvas/TextCount").GetComponent<Text>().text;

@@ -94,7 +94,7 @@ public class TempMove : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
             PlayerPrefs.SetInt("SpeedControl", 1);
             
-            GameObject.Find("Canvas/PanelResult/ImageResult").SetActive(true);
+            GameObject.Find("Canvas/PanelResult").transform.Find("ImageResult").gameObject.SetActive(true);
             GameObject.Find("Canvas/PanelResult").transform.SetSiblingIndex(9999);
         }
     }

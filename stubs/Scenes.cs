@@ -52,7 +52,7 @@ public static class Scenes
         ["Scenes/11Support"] = () => Canvas(),
         ["Scenes/Temp"] = () =>
         {
-            Add(Add(Canvas(), "PanelResult"), "ImageResult");
+            Add(Add(Canvas(), "PanelResult"), "ImageResult").SetActive(false);
             Field(null).AddComponent<TempScene>().btn = Insect<TempMove>("Temp");
         },
     };
@@ -147,7 +147,7 @@ public static class Scenes
     }
 
     /// <summary>
-    /// The result panel, active but early in the canvas's order, unless there is no confirm; the 24
+    /// The result panel, hidden until the round ends, unless there is no confirm; the 24
     /// edge points; the count; and the spawner's object, which is returned.
     /// </summary>
     static GameObject Field(Action confirm)
@@ -162,6 +162,7 @@ public static class Scenes
                 Label(list, "Text" + i, "0");
             }
             Button(board, "ButtonConfirm", confirm);
+            board.SetActive(false);
         }
         // Points 1-12 on the left and 13-24 on the right; 1-6 and 19-24 in the lower half, 7-18 in
         // the upper, so that every start has its end on the other side.
