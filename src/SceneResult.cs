@@ -126,8 +126,9 @@ public class SceneResult : MonoBehaviour
         }
 
         // The width uses integer arithmetic and truncates. For example, a count of 3 out of 7
-        // gives 2130 / 7 = 304. The height is kept.
-        GameObject.Find("Canvas/ButtonMain/Image" + num.ToString()).GetComponent<Image>().rectTransform.sizeDelta = new Vector2(710 * intNum / intSum, GameObject.Find("Canvas/ButtonMain/Image" + num.ToString()).GetComponent<Image>().rectTransform.sizeDelta.y);
+        // gives 2130 / 7 = 304. With no count saved, the sum is 0 and so is the width. The height
+        // is kept.
+        GameObject.Find("Canvas/ButtonMain/Image" + num.ToString()).GetComponent<Image>().rectTransform.sizeDelta = new Vector2(intSum == 0 ? 0 : 710 * intNum / intSum, GameObject.Find("Canvas/ButtonMain/Image" + num.ToString()).GetComponent<Image>().rectTransform.sizeDelta.y);
         GameObject.Find("Canvas/ButtonMain/Image" + num.ToString()).GetComponent<Image>().enabled = true;
         
         // The count label's x is the bar's position x plus its width, minus 10.

@@ -171,6 +171,9 @@ public class JobTests : Play
         Assert.False(Component<Image>("Canvas/ButtonMain/Image50").enabled);
         Assert.True(Engine.Click("ButtonMain"));
         Assert.Equal("Scenes/01Main", Engine.scene);
+        Open("Scenes/10Score");
+        Assert.Equal(0, Component<Image>("Canvas/ButtonMain/Image1").rectTransform.sizeDelta.x);
+        Assert.True(Text("Canvas/ButtonMain/Text (1)").enabled);
     }
 
     [Fact]
