@@ -68,12 +68,18 @@ public class MoveCricket : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
             else if (transform.position.x > Mathf.Min(vStart.x, vPoint1.x) && transform.position.x < Mathf.Max(vStart.x, vPoint1.x))
             {
                 transform.position = Vector2.MoveTowards(transform.position, vPoint1, speed2 * Time.deltaTime);//调整速度保证图片能够到达数组中的下一个点
-                GetComponentInChildren<UnityArmatureComponent>().animation.Play("Jump", -1);
+                if (GetComponentInChildren<UnityArmatureComponent>().animation.lastAnimationName != "Jump")
+                {
+                    GetComponentInChildren<UnityArmatureComponent>().animation.Play("Jump", -1);
+                }
             }
             else if (transform.position.x == vPoint1.x)
             {
-                transform.Find("AudioSource").GetComponent<AudioSource>().Play();
-                GetComponentInChildren<UnityArmatureComponent>().animation.Play("Stand", -1);
+                if (GetComponentInChildren<UnityArmatureComponent>().animation.lastAnimationName != "Stand")
+                {
+                    transform.Find("AudioSource").GetComponent<AudioSource>().Play();
+                    GetComponentInChildren<UnityArmatureComponent>().animation.Play("Stand", -1);
+                }
                 // P1 counts frames spent at point 1; the cricket stands for 50 frames before
                 // jumping on, so the pause length depends on frame rate.
                 P1 += 1;
@@ -87,12 +93,18 @@ public class MoveCricket : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
             else if (transform.position.x > Mathf.Min(vPoint1.x, vPoint2.x) && transform.position.x < Mathf.Max(vPoint1.x, vPoint2.x))
             {
                 transform.position = Vector2.MoveTowards(transform.position, vPoint2, speed2 * Time.deltaTime);//调整速度保证图片能够到达数组中的下一个点
-                GetComponentInChildren<UnityArmatureComponent>().animation.Play("Jump", -1);
+                if (GetComponentInChildren<UnityArmatureComponent>().animation.lastAnimationName != "Jump")
+                {
+                    GetComponentInChildren<UnityArmatureComponent>().animation.Play("Jump", -1);
+                }
             }
             else if (transform.position.x == vPoint2.x)
             {
-                transform.Find("AudioSource").GetComponent<AudioSource>().Play();
-                GetComponentInChildren<UnityArmatureComponent>().animation.Play("Stand", -1);
+                if (GetComponentInChildren<UnityArmatureComponent>().animation.lastAnimationName != "Stand")
+                {
+                    transform.Find("AudioSource").GetComponent<AudioSource>().Play();
+                    GetComponentInChildren<UnityArmatureComponent>().animation.Play("Stand", -1);
+                }
                 P2 += 1;
                 if (P2 >= 50)
                 {
@@ -104,7 +116,10 @@ public class MoveCricket : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
             else if (transform.position.x > Mathf.Min(vPoint2.x, vEnd.x) && transform.position.x < Mathf.Max(vPoint2.x, vEnd.x))
             {
                 transform.position = Vector2.MoveTowards(transform.position, vEnd, speed2 * Time.deltaTime);
-                GetComponentInChildren<UnityArmatureComponent>().animation.Play("Jump", -1);
+                if (GetComponentInChildren<UnityArmatureComponent>().animation.lastAnimationName != "Jump")
+                {
+                    GetComponentInChildren<UnityArmatureComponent>().animation.Play("Jump", -1);
+                }
             }
 
         }
