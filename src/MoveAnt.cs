@@ -54,7 +54,7 @@ public class MoveAnt : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     {
         if (GetComponentInChildren<Image>().enabled == true)
         {
-            ImageLength -= (float)0.8;
+            ImageLength -= 0.8f;
             GetComponentInChildren<Image>().rectTransform.sizeDelta = new Vector2(ImageLength, 6f);
         }
     }

@@ -54,7 +54,7 @@ public class MoveBeetle : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     {
         if (GetComponentInChildren<Image>().enabled == true)
         {
-            ImageLength -= (float)0.3;
+            ImageLength -= 0.3f;
             GetComponentInChildren<Image>().rectTransform.sizeDelta = new Vector2(ImageLength, 6f);
         }
     }

@@ -54,7 +54,7 @@ public class MoveCockroach : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
     {
         if (GetComponentInChildren<Image>().enabled == true)
         {
-            ImageLength -= (float)1.2;
+            ImageLength -= 1.2f;
             GetComponentInChildren<Image>().rectTransform.sizeDelta = new Vector2(ImageLength, 6f);
         }
     }

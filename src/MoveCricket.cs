@@ -144,7 +144,7 @@ public class MoveCricket : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         {
             // The bar starts at 110 and loses 0.733 per fixed step, so it empties after about 150
             // steps, which is 3 s at the default 0.02 s step and matches DestroyTime.
-            ImageLength -= (float)0.733;
+            ImageLength -= 0.733f;
             GetComponentInChildren<Image>().rectTransform.sizeDelta = new Vector2(ImageLength, 10f);
         }
     }

@@ -91,7 +91,7 @@ public class MoveMosquito : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
     {
         if (GetComponentInChildren<Image>().enabled == true)
         {
-            ImageLength -= (float)100f;
+            ImageLength -= 100f;
             GetComponentInChildren<Image>().rectTransform.sizeDelta = new Vector2(ImageLength, 10f);
         }
     }

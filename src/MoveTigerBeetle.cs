@@ -56,7 +56,7 @@ public class MoveTigerBeetle : MonoBehaviour, IPointerDownHandler, IPointerUpHan
     {
         if (GetComponentInChildren<Image>().enabled == true)
         {
-            ImageLength -= (float)0.24;
+            ImageLength -= 0.24f;
             GetComponentInChildren<Image>().rectTransform.sizeDelta = new Vector2(ImageLength, 6f);
         }
     }

@@ -144,7 +144,7 @@ public class Scene03 : MonoBehaviour
         {
             // New insects start at the same fixed position and are parented under the template's
             // parent, which keeps them in the same canvas.
-            GameObject NewObject = (GameObject)Instantiate(btnCockroach, new Vector2(590, 1010), Quaternion.identity);
+            GameObject NewObject = Instantiate(btnCockroach, new Vector2(590, 1010), Quaternion.identity);
             NewObject.transform.SetParent(btnCockroach.transform.parent);
             // The template's move script is enabled only on copies, so the template itself stays
             // still.
@@ -152,19 +152,19 @@ public class Scene03 : MonoBehaviour
         }
         else if (intRandom < 46)
         {
-            GameObject NewObject = (GameObject)Instantiate(btnMosquito, new Vector2(590, 1010), Quaternion.identity);
+            GameObject NewObject = Instantiate(btnMosquito, new Vector2(590, 1010), Quaternion.identity);
             NewObject.transform.SetParent(btnMosquito.transform.parent);
             NewObject.GetComponent<MoveMosquito>().enabled = true;
         }
         else if (intRandom < 58)
         {
-            GameObject NewObject = (GameObject)Instantiate(btnCricket, new Vector2(590, 1010), Quaternion.identity);
+            GameObject NewObject = Instantiate(btnCricket, new Vector2(590, 1010), Quaternion.identity);
             NewObject.transform.SetParent(btnCricket.transform.parent);
             NewObject.GetComponent<MoveCricket>().enabled = true;
         }
         else if (intRandom < 68)
         {
-            GameObject NewObject = (GameObject)Instantiate(btnBeetle, new Vector2(590, 1010), Quaternion.identity);
+            GameObject NewObject = Instantiate(btnBeetle, new Vector2(590, 1010), Quaternion.identity);
             NewObject.transform.SetParent(btnBeetle.transform.parent);
             NewObject.GetComponent<MoveBeetle>().enabled = true;
         }
@@ -174,53 +174,53 @@ public class Scene03 : MonoBehaviour
             int temp = Random.Range(0, 3);
             if (temp == 0)
             {
-                GameObject NewObject = (GameObject)Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
+                GameObject NewObject = Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
                 NewObject.transform.SetParent(btnAnt.transform.parent);
                 NewObject.GetComponent<MoveAnt>().enabled = true;
-                GameObject NewObject2 = (GameObject)Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
+                GameObject NewObject2 = Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
                 NewObject2.transform.SetParent(btnAnt.transform.parent);
                 NewObject2.GetComponent<MoveAnt>().enabled = true;
-                GameObject NewObject3 = (GameObject)Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
+                GameObject NewObject3 = Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
                 NewObject3.transform.SetParent(btnAnt.transform.parent);
                 NewObject3.GetComponent<MoveAnt>().enabled = true;
             }
             else if (temp == 1)
             {
-                GameObject NewObject = (GameObject)Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
+                GameObject NewObject = Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
                 NewObject.transform.SetParent(btnAnt.transform.parent);
                 NewObject.GetComponent<MoveAnt>().enabled = true;
-                GameObject NewObject2 = (GameObject)Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
+                GameObject NewObject2 = Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
                 NewObject2.transform.SetParent(btnAnt.transform.parent);
                 NewObject2.GetComponent<MoveAnt>().enabled = true;
-                GameObject NewObject3 = (GameObject)Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
+                GameObject NewObject3 = Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
                 NewObject3.transform.SetParent(btnAnt.transform.parent);
                 NewObject3.GetComponent<MoveAnt>().enabled = true;
-                GameObject NewObject4 = (GameObject)Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
+                GameObject NewObject4 = Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
                 NewObject4.transform.SetParent(btnAnt.transform.parent);
                 NewObject4.GetComponent<MoveAnt>().enabled = true;
             }
             else
             {
-                GameObject NewObject = (GameObject)Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
+                GameObject NewObject = Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
                 NewObject.transform.SetParent(btnAnt.transform.parent);
                 NewObject.GetComponent<MoveAnt>().enabled = true;
-                GameObject NewObject2 = (GameObject)Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
+                GameObject NewObject2 = Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
                 NewObject2.transform.SetParent(btnAnt.transform.parent);
                 NewObject2.GetComponent<MoveAnt>().enabled = true;
-                GameObject NewObject3 = (GameObject)Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
+                GameObject NewObject3 = Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
                 NewObject3.transform.SetParent(btnAnt.transform.parent);
                 NewObject3.GetComponent<MoveAnt>().enabled = true;
-                GameObject NewObject4 = (GameObject)Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
+                GameObject NewObject4 = Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
                 NewObject4.transform.SetParent(btnAnt.transform.parent);
                 NewObject4.GetComponent<MoveAnt>().enabled = true;
-                GameObject NewObject5 = (GameObject)Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
+                GameObject NewObject5 = Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
                 NewObject5.transform.SetParent(btnAnt.transform.parent);
                 NewObject5.GetComponent<MoveAnt>().enabled = true;
             }
         }
         else if (intRandom < 81)
         {
-            GameObject NewObject = (GameObject)Instantiate(btnTigerBeetle, new Vector2(590, 1010), Quaternion.identity);
+            GameObject NewObject = Instantiate(btnTigerBeetle, new Vector2(590, 1010), Quaternion.identity);
             NewObject.transform.SetParent(btnTigerBeetle.transform.parent);
             NewObject.GetComponent<MoveTigerBeetle>().enabled = true;
         }
@@ -240,7 +240,7 @@ public class Scene03 : MonoBehaviour
         // Resources.Load returns null if the sprite is missing, which clears the override and
         // shows the image's base sprite.
         GameObject.Find("Canvas/ImageBackground/ImageInsect").GetComponent<Image>().overrideSprite = Resources.Load("积分框-蚊子", typeof(Sprite)) as Sprite;
-        GameObject NewObject = (GameObject)Instantiate(btnMosquito, new Vector2(590, 1010), Quaternion.identity);
+        GameObject NewObject = Instantiate(btnMosquito, new Vector2(590, 1010), Quaternion.identity);
         NewObject.transform.SetParent(btnMosquito.transform.parent);
         NewObject.GetComponent<MoveMosquito>().enabled = true;
     }
@@ -252,7 +252,7 @@ public class Scene03 : MonoBehaviour
         GameObject.Find("Canvas/ImageBackground/TextContent").GetComponent<Text>().text = "蟋蟀是跳跃能力很强的昆虫，一定要在它跳出屏幕之前抓住它！";
         GameObject.Find("Canvas/ImageBackground/TextNotes").GetComponent<Text>().text = "七月在野,八月在宇,九月在户,十月蟋蟀入我床下。";
         GameObject.Find("Canvas/ImageBackground/ImageInsect").GetComponent<Image>().overrideSprite = Resources.Load("积分框-蟋蟀", typeof(Sprite)) as Sprite;
-        GameObject NewObject = (GameObject)Instantiate(btnCricket, new Vector2(590, 1010), Quaternion.identity);
+        GameObject NewObject = Instantiate(btnCricket, new Vector2(590, 1010), Quaternion.identity);
         NewObject.transform.SetParent(btnCricket.transform.parent);
         NewObject.GetComponent<MoveCricket>().enabled = true;
     }
@@ -264,7 +264,7 @@ public class Scene03 : MonoBehaviour
         GameObject.Find("Canvas/ImageBackground/TextContent").GetComponent<Text>().text = "甲壳虫坚硬厚重的外壳让他拥有最强大的生命力，同时也限制了他的移动";
         GameObject.Find("Canvas/ImageBackground/TextNotes").GetComponent<Text>().text = "小甲虫,摔跟头, 六脚朝天真难受。";
         GameObject.Find("Canvas/ImageBackground/ImageInsect").GetComponent<Image>().overrideSprite = Resources.Load("积分框-甲虫", typeof(Sprite)) as Sprite;
-        GameObject NewObject = (GameObject)Instantiate(btnBeetle, new Vector2(590, 1010), Quaternion.identity);
+        GameObject NewObject = Instantiate(btnBeetle, new Vector2(590, 1010), Quaternion.identity);
         NewObject.transform.SetParent(btnBeetle.transform.parent);
         NewObject.GetComponent<MoveBeetle>().enabled = true;
 
@@ -277,7 +277,7 @@ public class Scene03 : MonoBehaviour
         GameObject.Find("Canvas/ImageBackground/TextContent").GetComponent<Text>().text = "蚂蚁是群居性昆虫，虽然个体弱小，但会成群结队形成一股强大的力量。";
         GameObject.Find("Canvas/ImageBackground/TextNotes").GetComponent<Text>().text = "小蚂蚁，重友谊，身边全是好朋友！";
         GameObject.Find("Canvas/ImageBackground/ImageInsect").GetComponent<Image>().overrideSprite = Resources.Load("积分框-蚂蚁", typeof(Sprite)) as Sprite;
-        GameObject NewObject = (GameObject)Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
+        GameObject NewObject = Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
         NewObject.transform.SetParent(btnAnt.transform.parent);
         NewObject.GetComponent<MoveAnt>().enabled = true;
     }
@@ -289,7 +289,7 @@ public class Scene03 : MonoBehaviour
         GameObject.Find("Canvas/ImageBackground/TextContent").GetComponent<Text>().text = "根据科学测试，虎甲虫是陆地上爬行速度最快的昆虫，每秒钟可以移动体长的171倍。";
         GameObject.Find("Canvas/ImageBackground/TextNotes").GetComponent<Text>().text = "嗖……哪去了？";
         GameObject.Find("Canvas/ImageBackground/ImageInsect").GetComponent<Image>().overrideSprite = Resources.Load("积分框-虎甲虫", typeof(Sprite)) as Sprite;
-        GameObject NewObject = (GameObject)Instantiate(btnTigerBeetle, new Vector2(590, 1010), Quaternion.identity);
+        GameObject NewObject = Instantiate(btnTigerBeetle, new Vector2(590, 1010), Quaternion.identity);
         NewObject.transform.SetParent(btnTigerBeetle.transform.parent);
         NewObject.GetComponent<MoveTigerBeetle>().enabled = true;
     }

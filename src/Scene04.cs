@@ -45,7 +45,7 @@ public class Scene04 : MonoBehaviour
     {
         yield return new WaitForSeconds(flo);
 
-        GameObject NewObject = (GameObject)Instantiate(btn, new Vector2(590, 1010), Quaternion.identity);
+        GameObject NewObject = Instantiate(btn, new Vector2(590, 1010), Quaternion.identity);
         NewObject.transform.SetParent(btn.transform.parent);
         NewObject.GetComponent<MoveCockroach>().enabled = true;
     }

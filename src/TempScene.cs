@@ -41,7 +41,7 @@ public class TempScene : MonoBehaviour
     private IEnumerator CopyNewButton(float flo)
     {
         yield return new WaitForSeconds(flo);
-        GameObject NewObject = Instantiate(btn, new Vector2(-155, 2120), Quaternion.identity) as GameObject;
+        GameObject NewObject = Instantiate(btn, new Vector2(-155, 2120), Quaternion.identity);
         NewObject.transform.SetParent(btn.transform.parent);
         // Enabling TempMove on the copy lets its Start pick a path.
         NewObject.GetComponent<TempMove>().enabled = true;
