@@ -68,28 +68,28 @@ public class Scene03 : MonoBehaviour
             if (i == 5)
             {
                 StartCoroutine(CopyMosquito(12f));//固定产生蚊子
-                // Adds 2 seconds, the same as IntervalTime, so later spawns keep the 2s rhythm.
-                InitialTime = InitialTime + 2f;//实际生成时间
+                // The introduction takes this pass's slot, so later spawns keep the 2s rhythm.
+                InitialTime = InitialTime + IntervalTime;//实际生成时间
             }
             else if (i == 10)
             {
                 StartCoroutine(CopyCricket(22f));//固定产生蟋蟀
-                InitialTime = InitialTime + 2f;//实际生成时间
+                InitialTime = InitialTime + IntervalTime;//实际生成时间
             }
             else if (i == 20)
             {
                 StartCoroutine(CopyBeetle(42f));//固定产生甲壳虫
-                InitialTime = InitialTime + 2f;//实际生成时间
+                InitialTime = InitialTime + IntervalTime;//实际生成时间
             }
             else if (i == 50)
             {
                 StartCoroutine(CopyAnt(102f));//固定产生蚂蚁
-                InitialTime = InitialTime + 2f;//实际生成时间
+                InitialTime = InitialTime + IntervalTime;//实际生成时间
             }
             else if (i == 100)
             {
                 StartCoroutine(CopyTigerBeetle(202f));//固定产生虎甲虫
-                InitialTime = InitialTime + 2f;//实际生成时间
+                InitialTime = InitialTime + IntervalTime;//实际生成时间
             }
             else
             {
