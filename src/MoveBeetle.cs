@@ -12,7 +12,7 @@ public class MoveBeetle : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
     int numStart;//开始点
     int numEnd;//结束点
-    int num3;
+    int numCount;
     private float speed1 = 10000000;
     private float speed2 = 150;
 
@@ -72,8 +72,8 @@ public class MoveBeetle : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
     void OnDestroy()
     {
-        num3 = int.Parse(GameObject.Find("Canvas/TextCount").GetComponent<Text>().text);
-        GameObject.Find("Canvas/TextCount").GetComponent<Text>().text = (num3 + 1).ToString();
+        numCount = int.Parse(GameObject.Find("Canvas/TextCount").GetComponent<Text>().text);
+        GameObject.Find("Canvas/TextCount").GetComponent<Text>().text = (numCount + 1).ToString();
     }
 
     private int EndPointNumber(int num)

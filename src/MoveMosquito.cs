@@ -20,7 +20,7 @@ public class MoveMosquito : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
     private float lengthTurn;
     private float speed1 = 10000000;
     private float speed2 = 800;
-    int num3;
+    int numCount;
     float time;
 
     /// <summary>
@@ -117,8 +117,8 @@ public class MoveMosquito : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
     }
     void OnDestroy()
     {
-        num3 = int.Parse(GameObject.Find("Canvas/TextCount").GetComponent<Text>().text);
-        GameObject.Find("Canvas/TextCount").GetComponent<Text>().text = (num3 + 1).ToString();
+        numCount = int.Parse(GameObject.Find("Canvas/TextCount").GetComponent<Text>().text);
+        GameObject.Find("Canvas/TextCount").GetComponent<Text>().text = (numCount + 1).ToString();
     }
 
     private int End1PointNumber(int num)

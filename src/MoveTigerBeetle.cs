@@ -11,7 +11,7 @@ public class MoveTigerBeetle : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 {
     int numStart;//开始点
     int numEnd;//结束点
-    int num3;
+    int numCount;
     int time;
     private float speed1 = 10000000;
     private float speed2 = 700;
@@ -79,8 +79,8 @@ public class MoveTigerBeetle : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 
     void OnDestroy()
     {
-        num3 = int.Parse(GameObject.Find("Canvas/TextCount").GetComponent<Text>().text);
-        GameObject.Find("Canvas/TextCount").GetComponent<Text>().text = (num3 + 1).ToString();
+        numCount = int.Parse(GameObject.Find("Canvas/TextCount").GetComponent<Text>().text);
+        GameObject.Find("Canvas/TextCount").GetComponent<Text>().text = (numCount + 1).ToString();
     }
 
     private int EndPointNumber(int num)

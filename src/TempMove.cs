@@ -24,7 +24,7 @@ public class TempMove : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     private int DestroyTime = 5;
     private int time;
 
-    private int num3;
+    private int numCount;
 
     // Use this for initialization
     private void Start()
@@ -118,9 +118,8 @@ public class TempMove : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     private void OnDestroy()
     {
         // The counter text must parse as an integer.
-        string s = GameObject.Find("Canvas/TextCount").GetComponent<Text>().text;
-        num3 = int.Parse(s);
-        GameObject.Find("Canvas/TextCount").GetComponent<Text>().text = (num3 + 1).ToString();
+        numCount = int.Parse(GameObject.Find("Canvas/TextCount").GetComponent<Text>().text);
+        GameObject.Find("Canvas/TextCount").GetComponent<Text>().text = (numCount + 1).ToString();
     }
 
     private int End1PointNumber(int num)
