@@ -78,53 +78,53 @@ public class MoveBeetle : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
     private int EndPointNumber(int num)
     {
-        int i = 0;
+        int point = 0;
         if (num <= 6)
         {
-            i = Random.Range(13, 19);
+            point = Random.Range(13, 19);
         }
         else if (num <= 12)
         {
-            i = Random.Range(19, 25);
+            point = Random.Range(19, 25);
         }
         else if (num <= 18)
         {
-            i = Random.Range(1, 7);
+            point = Random.Range(1, 7);
         }
         else if (num <= 24)
         {
-            i = Random.Range(7, 13);
+            point = Random.Range(7, 13);
         }
-        return i;
+        return point;
     }
 
     private float AngleConfirm(int num1, int num2)
     {
-        float i = 0;
+        float angle = 0;
         float ax = GameObject.Find("Canvas/Image" + num1.ToString()).transform.position.x;
         float ay = GameObject.Find("Canvas/Image" + num1.ToString()).transform.position.y;
         float bx = GameObject.Find("Canvas/Image" + num2.ToString()).transform.position.x;
         float by = GameObject.Find("Canvas/Image" + num2.ToString()).transform.position.y;
-        float c = 0;
-        c = Mathf.Atan((by - ay) / (bx - ax)) * 180 / 3.14159f;
+        float arctan_true = 0;
+        arctan_true = Mathf.Atan((by - ay) / (bx - ax)) * 180 / 3.14159f;
         if (num1 <= 6)
         {
-            i = c + 270;
+            angle = arctan_true + 270;
         }
         else if (num1 <= 12)
         {
-            i = c + 90;
+            angle = arctan_true + 90;
         }
         else if (num1 <= 18)
         {
-            i = c + 90;
+            angle = arctan_true + 90;
         }
         else if (num1 <= 24)
         {
-            i = c + 270;
+            angle = arctan_true + 270;
         }
 
-        return i;
+        return angle;
     }
 
     private void Stop()

@@ -38,12 +38,12 @@ public class MoveMosquito : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
         end1 = GameObject.Find("Canvas/Image" + numEnd1.ToString()).transform.position;
         transform.Rotate(0, 0, AngleConfirm1(numStart, numEnd1));
         transform.position = Vector2.MoveTowards(transform.position, GameObject.Find("Canvas/Image" + numStart.ToString()).transform.position, speed1 * Time.deltaTime);
-        // k is 4 to 7, so the turn happens between 40% and 70% of the x span between start and
-        // end1.
-        int k = Random.Range(4, 8);
+        // intInflexionNum is 4 to 7, so the turn happens between 40% and 70% of the x span between
+        // start and end1.
+        int intInflexionNum = Random.Range(4, 8);
         // Measured from the smaller x, so going right to left the turn falls at 30% to 60% of the
         // way from the start.
-        inflexion.x = (Mathf.Max(start.x, end1.x) - Mathf.Min(start.x, end1.x)) * k / 10 + Mathf.Min(start.x, end1.x);
+        inflexion.x = (Mathf.Max(start.x, end1.x) - Mathf.Min(start.x, end1.x)) * intInflexionNum / 10 + Mathf.Min(start.x, end1.x);
         // y of the turn point lies on the line from start to end1 and divides by zero when both
         // share the same x.
         inflexion.y = (start.y - end1.y) * inflexion.x / (start.x - end1.x) + (start.y * end1.x - end1.y * start.x) / (end1.x - start.x);
@@ -123,24 +123,24 @@ public class MoveMosquito : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 
     private int End1PointNumber(int num)
     {
-        int i = 0;
+        int point = 0;
         if (num <= 6)
         {
-            i = Random.Range(13, 19);
+            point = Random.Range(13, 19);
         }
         else if (num <= 12)
         {
-            i = Random.Range(19, 25);
+            point = Random.Range(19, 25);
         }
         else if (num <= 18)
         {
-            i = Random.Range(1, 7);
+            point = Random.Range(1, 7);
         }
         else if (num <= 24)
         {
-            i = Random.Range(7, 13);
+            point = Random.Range(7, 13);
         }
-        return i;
+        return point;
     }
 
     /// <summary>
@@ -149,52 +149,52 @@ public class MoveMosquito : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
     /// </summary>
     private int End2PointNumber(int num1, int num2)
     {
-        int i = 0;
-        int num = Random.Range(0, 2);
+        int point = 0;
+        int opposite = Random.Range(0, 2);
         // Integer division happens before RoundToInt, so the average always rounds down.
-        int d = Mathf.RoundToInt((num1 + num2) / 2);
-        if (num == 0)
+        int middle = Mathf.RoundToInt((num1 + num2) / 2);
+        if (opposite == 0)
         {
-            i = d;
+            point = middle;
         }
-        else if (num == 1 && d <= 12)
+        else if (opposite == 1 && middle <= 12)
         {
-            i = d + 12;
+            point = middle + 12;
         }
-        else if (num == 1 && d > 12)
+        else if (opposite == 1 && middle > 12)
         {
-            i = d - 12;
+            point = middle - 12;
         }
-        return i;
+        return point;
     }
 
     private float AngleConfirm1(int num1, int num2)
     {
-        float i = 0;
+        float angle = 0;
         float ax = GameObject.Find("Canvas/Image" + num1.ToString()).transform.position.x;
         float ay = GameObject.Find("Canvas/Image" + num1.ToString()).transform.position.y;
         float bx = GameObject.Find("Canvas/Image" + num2.ToString()).transform.position.x;
         float by = GameObject.Find("Canvas/Image" + num2.ToString()).transform.position.y;
-        float c = 0;
-        c = Mathf.Atan((by - ay) / (bx - ax)) * 180 / 3.14159f;
+        float arctan_true = 0;
+        arctan_true = Mathf.Atan((by - ay) / (bx - ax)) * 180 / 3.14159f;
         if (num1 <= 6)
         {
-            i = c + 270;
+            angle = arctan_true + 270;
         }
         else if (num1 <= 12)
         {
-            i = c + 90;
+            angle = arctan_true + 90;
         }
         else if (num1 <= 18)
         {
-            i = c + 90;
+            angle = arctan_true + 90;
         }
         else if (num1 <= 24)
         {
-            i = c + 270;
+            angle = arctan_true + 270;
         }
 
-        return i;
+        return angle;
     }
 
     /// <summary>
@@ -203,20 +203,20 @@ public class MoveMosquito : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
     /// </summary>
     private float AngleConfirm2(Vector2 begin, Vector2 turn, Vector2 end)
     {
-        float q = Mathf.Atan((turn.y - begin.y) / (turn.x - begin.x)) * 180 / 3.14159f;
-        float w = Mathf.Atan((end.y - turn.y) / (end.x - turn.x)) * 180 / 3.14159f;
-        float i;
+        float arctan_true1 = Mathf.Atan((turn.y - begin.y) / (turn.x - begin.x)) * 180 / 3.14159f;
+        float arctan_true2 = Mathf.Atan((end.y - turn.y) / (end.x - turn.x)) * 180 / 3.14159f;
+        float angle;
 
         if ((numStart < numEnd1 && numEnd2 >= 12) || (numStart > numEnd1 && numEnd2 <= 12))
         {
-            i = w - q + 180;
+            angle = arctan_true2 - arctan_true1 + 180;
         }
         else
         {
-            i = w - q;
+            angle = arctan_true2 - arctan_true1;
         }
 
-        return i;
+        return angle;
     }
     private void Stop()
     {

@@ -124,54 +124,54 @@ public class TempMove : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
     private int End1PointNumber(int num)
     {
-        int num2 = 0;
+        int point = 0;
 
         if (num <= 6) //左下の端ならば、End1PointNumber=右下の端のうちランダムな1点
         {
             // The upper bound is exclusive, so this gives 13 to 18. An input outside 1 to 24
             // returns 0.
-            num2 = Random.Range(13, 19);
+            point = Random.Range(13, 19);
         }
         else if (num <= 12) //左上の端ならば、End1PointNumber=右上の端のうちランダムな1点
         {
-            num2 = Random.Range(19, 25);
+            point = Random.Range(19, 25);
         }
         else if (num <= 18) //右上の端ならば、End1PointNumber=左上の端のうちランダムな1点
         {
-            num2 = Random.Range(1, 7);
+            point = Random.Range(1, 7);
         }
         else if (num <= 24) //右下の端ならば、End1PointNumber=左下の端のうちランダムな1点
         {
-            num2 = Random.Range(7, 13);
+            point = Random.Range(7, 13);
         }
 
-        return (num2);
+        return (point);
     }
 
     private int End2PointNumber(int num1, int num2)
     {
-        int num3 = 0; //最終的に求める2つ目の移動先
+        int point = 0; //最終的に求める2つ目の移動先
 
-        int num4 = Random.Range(0, 2); //乱数（0or1）
+        int opposite = Random.Range(0, 2); //乱数（0or1）
         // The integer division truncates before rounding. For example, 5 and 16 give 10, or 22
         // when shifted by 12.
-        int num5 = Mathf.RoundToInt((num1 + num2) / 2); //開始点と移動先1の"ちょうど半分"の数字（いわば経由地点の決定）
+        int middle = Mathf.RoundToInt((num1 + num2) / 2); //開始点と移動先1の"ちょうど半分"の数字（いわば経由地点の決定）
 
         //該当する数値を格納
-        if (num4 == 0)
+        if (opposite == 0)
         {
-            num3 = num5;
+            point = middle;
         }
-        else if (num4 == 1 && num5 <= 12)
+        else if (opposite == 1 && middle <= 12)
         {
-            num3 = num5 + 12;
+            point = middle + 12;
         }
-        else if (num4 == 1 && num5 > 12)
+        else if (opposite == 1 && middle > 12)
         {
-            num3 = num5 - 12;
+            point = middle - 12;
         }
 
-        return (num3);
+        return (point);
     }
 
     //Start1ToEnd1の角度を確かめるメソッド
