@@ -171,8 +171,8 @@ public class Scene03 : MonoBehaviour
         else if (intRandom < 76)
         {
             // An ant draw spawns a group of 3, 4 or 5 ants, each size with chance 1/3.
-            int temp = Random.Range(0, 3);
-            if (temp == 0)
+            int wave = Random.Range(0, 3);
+            if (wave == 0)
             {
                 GameObject NewObject = Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
                 NewObject.transform.SetParent(btnAnt.transform.parent);
@@ -184,7 +184,7 @@ public class Scene03 : MonoBehaviour
                 NewObject3.transform.SetParent(btnAnt.transform.parent);
                 NewObject3.GetComponent<MoveAnt>().enabled = true;
             }
-            else if (temp == 1)
+            else if (wave == 1)
             {
                 GameObject NewObject = Instantiate(btnAnt, new Vector2(590, 1010), Quaternion.identity);
                 NewObject.transform.SetParent(btnAnt.transform.parent);

@@ -33,24 +33,24 @@ public class Scene07 : MonoBehaviour
         // the same frame.
         for (int i = 0; i < 1000; i++)
         {
-            // The integer overload excludes the upper bound, so t is 0, 1 or 2, giving waves of 3,
-            // 4 or 5 ants.
-            int t = UnityEngine.Random.Range(0, 3);
-            Debug.Log(t);
-            if (t == 0)
+            // The integer overload excludes the upper bound, so wave is 0, 1 or 2, giving waves of
+            // 3, 4 or 5 ants.
+            int wave = UnityEngine.Random.Range(0, 3);
+            Debug.Log(wave);
+            if (wave == 0)
             {
                 StartCoroutine(CopyNewButton(InitialTime));
                 StartCoroutine(CopyNewButton(InitialTime));
                 StartCoroutine(CopyNewButton(InitialTime));
             }
-             else if (t == 1)
+             else if (wave == 1)
             {
                 StartCoroutine(CopyNewButton(InitialTime));
                 StartCoroutine(CopyNewButton(InitialTime));
                 StartCoroutine(CopyNewButton(InitialTime));
                 StartCoroutine(CopyNewButton(InitialTime));
             }
-            else if (t == 2)
+            else if (wave == 2)
             {
                 StartCoroutine(CopyNewButton(InitialTime));
                 StartCoroutine(CopyNewButton(InitialTime));
